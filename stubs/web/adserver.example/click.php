@@ -1,0 +1,1 @@
+https://store.example/parking

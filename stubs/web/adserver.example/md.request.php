@@ -1,0 +1,1 @@
+ad-vg-http://adserver.example/click.php?id=1-vg-http://adserver.example/banner.png
