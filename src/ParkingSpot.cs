@@ -92,14 +92,17 @@ public class ParkingSpot : MonoBehaviour {
 		}
 		else if(other.name == "coin"){
 			saves.current_score += 100;
+			other.gameObject.SetActive(false);
             Destroy(other.gameObject);
 		}
 		else if(other.name == "bag"){
 			saves.current_score += 50;
+			other.gameObject.SetActive(false);
             Destroy(other.gameObject);
 		}
 		else if(other.name == "gold"){
 			saves.current_score += 100;
+			other.gameObject.SetActive(false);
             Destroy(other.gameObject);
 		}
   }
