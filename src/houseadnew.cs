@@ -49,9 +49,9 @@ public class houseadnew : MonoBehaviour
 		// With fewer than three parts this throws, the coroutine stops, and no UITexture is added.
 		string[] arr = www.text.Split (new string[]{"-vg-"}, System.StringSplitOptions.None);
 		
-		bannerurl = arr [1].ToString ();
+		bannerurl = arr [1];
 		
-		www = new WWW (arr [2].ToString());
+		www = new WWW (arr [2]);
 
 		// LoadImageIntoTexture resizes the texture to the downloaded image, so 300x250 is only a
 		// starting size.
