@@ -39,7 +39,6 @@ public class houseadnew : MonoBehaviour
 
 	private IEnumerator loadbanner(){
 		
-		Vector3 scale;
 		print (" loadhttp://adserver.example/md.request.php?s=" + bannerid + "&o=YOUR_DEVICE_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid");
 		WWW www = new WWW ("http://adserver.example/md.request.php?s=" + bannerid + "&o=YOUR_DEVICE_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid");
 
@@ -63,12 +62,8 @@ public class houseadnew : MonoBehaviour
 		print ("start " +Screen.width);
 		
 		
-		float ratioscale = 1f;
-		
 		newObjectWidth = bwidth;
 		newObjectHeight = bheight;
-		
-		scale = new Vector3((Screen.width/800),(Screen.height/600),1);
 		
 		loadedinfo = true;
 		

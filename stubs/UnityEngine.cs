@@ -83,7 +83,7 @@ public static class Application {
 	public static RuntimePlatform platform = RuntimePlatform.Android;
 	public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
 }
-public static class Screen { public static int width = 800, height = 600; }
+public static class Screen { public static int width = 800; }
 public static class Debug { public static void Log(object message) => Console.WriteLine(message); }
 public static class PlayerPrefs {
 	static Dictionary<string, int> ints = new Dictionary<string, int>();
