@@ -6,7 +6,7 @@ public class ParkingSpot : MonoBehaviour {
     public GameManager manager;
     public float health = 100;
     public float fuel = 100;
-	private GameObject ps2;
+	private GameObject parking_spot;
 	public GameObject parking;
 	public bool pickup_mission;
   
@@ -124,11 +124,11 @@ public class ParkingSpot : MonoBehaviour {
      }
      //Shoot ads -END
      
-		ps2 = GameObject.Find("Parking");
+		parking_spot = GameObject.Find("Parking");
 		// Find skips inactive objects, so this is null when the spot is already hidden.
-		if (ps2 != null) 
+		if (parking_spot != null) 
 		{
-		ps2.SetActive(false);
+		parking_spot.SetActive(false);
 		}
 		ctr_obj = GameObject.Find("Wheely");
 		ctr_obj.SetActive(false);
